@@ -1279,6 +1279,7 @@ public class CameraScript : MonoBehaviour
 			if (switchedspeed==false) {
 				if (transform.position.x > 375) {
 					switchedspeed = true;
+					CurrentSpeed = 4;
 					HorseA.SetInteger ("runspeed", 4);
 					myspeed = 30.0f;
 					Physics.gravity = new Vector3 (0, -11, 0);

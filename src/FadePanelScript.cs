@@ -8,7 +8,7 @@ public class FadePanelScript : MonoBehaviour {
 	bool fadingout;
 
 	/// <summary>
-	/// The Image is fetched here, so FadeIn must run before FadeOut or Update can touch myimg.
+	/// The Image is fetched here and in FadeOut, so either may run first.
 	/// </summary>
 	public void FadeIn() {
 		myimg = gameObject.GetComponent<Image>();
@@ -22,10 +22,9 @@ public class FadePanelScript : MonoBehaviour {
 	}
 
 	public void FadeOut() {
+		myimg = gameObject.GetComponent<Image>();
 		c = myimg.color;
-		// Color alpha is 0 to 1, so 255 and the per-second step of 255 both saturate it; the fade
-		// finishes within about one frame.
-		c.a = 255;
+		c.a = 1;
 		myimg.color = c;
 		fadingout = true;
 		fadingin = false;
@@ -35,9 +34,9 @@ public class FadePanelScript : MonoBehaviour {
 	void Update () {
 		if (fadingin) {
 			c = myimg.color;
-			c.a += Time.deltaTime*255;
-			if (c.a>250) {
-				c.a = 255;
+			c.a += Time.deltaTime;
+			if (c.a>0.98f) {
+				c.a = 1;
 				fadingin = false;
 				fadingout = false;
 			}
@@ -45,11 +44,11 @@ public class FadePanelScript : MonoBehaviour {
 		}
 		if (fadingout) {
 			c = myimg.color;
-			c.a -= Time.deltaTime*255;
+			c.a -= Time.deltaTime;
 			myimg.color = c;
 			// The panel deactivates itself when faded out, so it must be re-enabled before the
 			// next FadeIn.
-			if (c.a<5) {
+			if (c.a<0.02f) {
 				fadingin = false;
 				fadingout = false;
 				gameObject.SetActive(false);
