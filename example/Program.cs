@@ -6,7 +6,7 @@
 //   touch                one frame with a touch that ends
 //   OBJECT METHOD [ARGS] call a method of a script on the named scene object, as a Unity button or message
 //                        does (cam startgame, cam PickUni 3, fadepanel FadeIn), or of Stat (Stat DoShifting 0 1)
-// It ends at the end of input or when the game asks Application.Quit.
+// It ends at the end of input or when the game asks Application.Quit. Random is seeded with 0, so input repeats a run.
 using System;
 using System.Globalization;
 using System.IO;
@@ -27,6 +27,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Setup(Directory.GetCurrentDirectory());
+        UnityEngine.Random.InitState(0);
         Engine.Load(args.Length > 0 ? int.Parse(args[0]) : 0);
         Engine.Frame();
         string line;

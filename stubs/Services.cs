@@ -169,13 +169,7 @@ namespace UnityEngine
         internal float time;
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
 
-        public string state { get; private set; }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0)
-        {
-            state = stateName;
-            time = Math.Max(normalizedTime, 0);
-        }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) => time = Math.Max(normalizedTime, 0);
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) => Play(stateName);
         public void SetInteger(string name, int value) => integers[name] = value;
