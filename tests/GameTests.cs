@@ -143,7 +143,7 @@ public class GameTests : Play
         Key(KeyCode.UpArrow, true);
         Assert.Equal(("AlJump01", false), (Cam.GetCurrAnim(), Cam.Hors.useGravity));
         Wait(1);
-        Assert.Equal(y + 3, Horse.position.y, 0);
+        Assert.InRange(Horse.position.y, y + 2.9f, y + 3.1f);
         Wait(0.5f);
         Assert.True(Cam.Hors.useGravity);
         Assert.InRange(Horse.position.y, y + 3.9f, y + 4.1f);
@@ -170,7 +170,7 @@ public class GameTests : Play
         Assert.Equal(("AlRun05", true, false), (Cam.GetCurrAnim(), Cam.PSx[3].isPlaying, Cam.Hors.useGravity));
         Wait(1);
         Assert.False(obstacle.activeSelf);
-        Assert.Equal(obstacle.transform.position.x + 3, Cam.GetComponent<CameraScript>().Hors.GetComponent<PCScript>().exh.transform.position.x);
+        Assert.Equal(obstacle.transform.position.x + 3, Cam.Hors.GetComponent<PCScript>().exh.transform.position.x);
         Assert.Equal((y, 1), (Horse.position.y, Stat.Scene));
         Wait(0.5f);
         Assert.Equal((false, true, false), (Stat.KeyP[1], Cam.Hors.useGravity, Cam.PSx[3].isPlaying));
