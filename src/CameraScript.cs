@@ -214,31 +214,31 @@ public class CameraScript : MonoBehaviour
 		pos.x += Random.Range (0, 15);
 		switch(Random.Range(1,4)){
 		case 0:
-			int wut = Random.Range (0, 5);
-			if (!ObsFence [wut].activeInHierarchy) {
-				ObsFence [wut].SetActive (true);
-				ObsFence [wut].transform.position = pos;
+			int index = Random.Range (0, 5);
+			if (!ObsFence [index].activeInHierarchy) {
+				ObsFence [index].SetActive (true);
+				ObsFence [index].transform.position = pos;
 			}
 			break;
 		case 1:
-			wut = Random.Range (0, 3);
-			if (!ObsRock [wut].activeInHierarchy) {
-				ObsRock [wut].SetActive (true);
-				ObsRock [wut].transform.position = pos;
+			index = Random.Range (0, 3);
+			if (!ObsRock [index].activeInHierarchy) {
+				ObsRock [index].SetActive (true);
+				ObsRock [index].transform.position = pos;
 			}
 			break;
 		case 2:
-			wut = Random.Range (0, 5);
-			if (!ObsObj [wut].activeInHierarchy) {
-				ObsObj [wut].SetActive (true);
-				ObsObj [wut].transform.position = pos;
+			index = Random.Range (0, 5);
+			if (!ObsObj [index].activeInHierarchy) {
+				ObsObj [index].SetActive (true);
+				ObsObj [index].transform.position = pos;
 			}
 			break;
 		case 3:
-			wut = Random.Range (0, 2);
-			if (!ObsWood [wut].activeInHierarchy) {
-				ObsWood [wut].SetActive (true);
-				ObsWood [wut].transform.position = pos;
+			index = Random.Range (0, 2);
+			if (!ObsWood [index].activeInHierarchy) {
+				ObsWood [index].SetActive (true);
+				ObsWood [index].transform.position = pos;
 			}
 			break;
 		}
@@ -851,43 +851,43 @@ public class CameraScript : MonoBehaviour
 
 	public void PickUni(int a){
 		if(a<1)a = Random.Range (1, Stat.PCData.UniUnlocked+1);
-		int ax = 0;
+		int skyIndex = 0;
 		switch (a) {
 		case 1:
 			CurrentPSx = 0;
-			ax = 3;
+			skyIndex = 3;
 			setmat (0, 0, Random.Range (1, 4));
 			setmat (2, Random.Range (0, 4), Random.Range (3, 5));
 			break;
 		case 2:
 			CurrentPSx = 0;
-			ax = 4;
+			skyIndex = 4;
 			setmat (0, 0, Random.Range (5, 9));
 			setmat (2, 1, Random.Range (0, 5));
 			break;
 		case 3:
 			CurrentPSx = 1;
-			ax = 2;
+			skyIndex = 2;
 			setmat (0, 0, Random.Range (6, 9));
 			setmat (2, Random.Range (0, 4), 1);
 			break;
 		case 4:
 			CurrentPSx = 1;
-			ax = 1;
+			skyIndex = 1;
 			setmat (0, 0, 4);
 			setmat (2, Random.Range (2, 5), 2);
 			break;
 		case 5:
 			CurrentPSx = 2;
-			ax = 0;
+			skyIndex = 0;
 			setmat (0, 0, Random.Range (3, 5));
 			setmat (2, 2, Random.Range (0, 4));
 			break;
 		}
 		Unimat.SetTexture("_MainTex",Unitex[a-1]);
-		RenderSettings.skybox = Sky [ax];
-		SkyImg.sprite = Skys [ax];	
-		if (ax == 0) {
+		RenderSettings.skybox = Sky [skyIndex];
+		SkyImg.sprite = Skys [skyIndex];	
+		if (skyIndex == 0) {
 			sun.SetActive (false);
 		} else {
 			sun.SetActive (true);
@@ -934,15 +934,15 @@ public class CameraScript : MonoBehaviour
 	void Start ()
 	{
 		if(MyCam){
-			float hey = ((float)Screen.height / (float)Screen.width)*100-1;
-			if(hey<55)hey=55;
-			if(hey>86)hey=86;
-			MyCam.fieldOfView = hey; 
+			float fov = ((float)Screen.height / (float)Screen.width)*100-1;
+			if(fov<55)fov=55;
+			if(fov>86)fov=86;
+			MyCam.fieldOfView = fov; 
 		}
 
-		int AZY = Random.Range (0, 5);
-		RenderSettings.skybox = Sky [AZY];
-		if (AZY == 0) {
+		int skyIndex = Random.Range (0, 5);
+		RenderSettings.skybox = Sky [skyIndex];
+		if (skyIndex == 0) {
 			sun.SetActive (false);
 		} else {
 			sun.SetActive (true);
@@ -1124,9 +1124,9 @@ public class CameraScript : MonoBehaviour
 			HorseA.enabled = false;
 			Hors.useGravity = false;
 			contbtn.SetActive (true);
-			Vector3 Aw = Hors.gameObject.transform.position;
-			Aw.y = 5;
-			Hors.gameObject.transform.position = Aw;
+			Vector3 pos = Hors.gameObject.transform.position;
+			pos.y = 5;
+			Hors.gameObject.transform.position = pos;
 			Stat.DieNow = false;
 			Stat.invultime = 2;
 			break;
@@ -1149,23 +1149,23 @@ public class CameraScript : MonoBehaviour
 		return CurrAnim;
 	}
 
-	public void SetCurrAnim(string ToWhat, float thyme = 0.1f){
+	public void SetCurrAnim(string ToWhat, float fadeTime = 0.1f){
 		if (CurrAnim == ToWhat) {
 			debb.text = CurrAnim + " n";
 			HorseA.Play (CurrAnim, -1, 0);
 		} else {
 			debb.text = ToWhat;
 			CurrAnim = ToWhat;
-			HorseA.CrossFade (ToWhat, thyme);
+			HorseA.CrossFade (ToWhat, fadeTime);
 		}
 	}
 
 	public bool checkground(){
-		Vector3 xD = Hors.gameObject.transform.position;
-		Vector3 xDD = xD;
-		xD.x -= 2.25f;
-		xDD.x += 1.75f;
-		Stat.grounded = Physics.Raycast (xD, -Vector3.up, 0.75f)||Physics.Raycast(xDD, -Vector3.up, 0.75f);
+		Vector3 behind = Hors.gameObject.transform.position;
+		Vector3 ahead = behind;
+		behind.x -= 2.25f;
+		ahead.x += 1.75f;
+		Stat.grounded = Physics.Raycast (behind, -Vector3.up, 0.75f)||Physics.Raycast(ahead, -Vector3.up, 0.75f);
 		if (Stat.grounded) {
 			debb.color = new Color (0.5f, 0.5f, 1);
 		} else {
@@ -1446,7 +1446,7 @@ public class CameraScript : MonoBehaviour
 
 	public void ProcessInput ()
 	{
-		Vector3 XD = Hors.gameObject.transform.position;
+		Vector3 pos = Hors.gameObject.transform.position;
 		if (!Stat.KeyP [1]) {
 			if (Stat.KeyP [0] && WaitForBtn == -1) {
 				if (JumpFirst) {
@@ -1456,8 +1456,8 @@ public class CameraScript : MonoBehaviour
 					JumpTime = Time.time;
 					SetCurrAnim ("AlJump01", 0.1f);
 				}
-				XD.y += Time.deltaTime * 3;
-				Hors.gameObject.transform.position = XD;
+				pos.y += Time.deltaTime * 3;
+				Hors.gameObject.transform.position = pos;
 
 				if (JumpTime + Stat.MaxJumpTime < Time.time) {
 					Stat.KeyP [0] = false;
