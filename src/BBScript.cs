@@ -29,7 +29,7 @@ public class BBScript : MonoBehaviour
         // Zeroing x keeps it upright; adding 180 flips it so its front faces c.
         v.y += 180f;
         transform.localEulerAngles = v;
-        if ((c.transform.position.x) > (transform.position.x) + 150)
+        if (c.transform.position.x > transform.position.x + 150)
         {
             // Stops Update once c is more than 150 units past it on x.
             this.enabled = false;

@@ -244,9 +244,8 @@ public class CameraScript : MonoBehaviour
 		}
 	}
 
-	GameObject GimmeTile(int lvltile_ = 6, int tiletype_ = 0)
+	GameObject GimmeTile(int lvltile = 6, int tiletype = 0)
 	{
-		int lvltile = lvltile_;
 		if(lvltile<0) lvltile = 0;
 		if(lvltile>6) lvltile= 6;
 		//Determine LvlTile
@@ -275,7 +274,6 @@ public class CameraScript : MonoBehaviour
 			break;
 		} 
 
-		int tiletype = tiletype_;
 		if(tiletype<0) tiletype = 0;
 		if(tiletype>5) tiletype= 5;
 		//Determine LvlType
@@ -344,9 +342,8 @@ public class CameraScript : MonoBehaviour
 		return PFull[0];
 	}
 
-	GameObject GimmePTile(int lvltile_ = 6, int tiletype_ = 0)
+	GameObject GimmePTile(int lvltile = 6, int tiletype = 0)
 	{
-		int lvltile = lvltile_;
 		if(lvltile<0) lvltile = 0;
 		if(lvltile>6) lvltile= 6;
 
@@ -375,7 +372,6 @@ public class CameraScript : MonoBehaviour
 			break;
 		} 
 
-		int tiletype = tiletype_;
 		if(tiletype<0) tiletype = 0;
 		if(tiletype>5) tiletype= 5;
 
@@ -571,12 +567,10 @@ public class CameraScript : MonoBehaviour
 		}
 		return PFull[0];
 	}	
-	public void GenerateTile(int axx = 0)
+	public void GenerateTile(int a = 0)
 	{
-		if (axx >= 0 && axx < 4) {
-			if(TileLvlActive[axx]==false)return; //If lvl is off then we skip
-
-			int a = axx; //Lazy cc, can be heavily optimised
+		if (a >= 0 && a < 4) {
+			if(TileLvlActive[a]==false)return; //If lvl is off then we skip
 
 			GameObject NewTile;
 			TileDataScript TileData;
@@ -701,12 +695,10 @@ public class CameraScript : MonoBehaviour
 		}
 	}
 
-	public void GeneratePTile(int axx = 0)
+	public void GeneratePTile(int a = 0)
 	{
-		if (axx >= 0 && axx < 4) {
-			if(TileLvlActive[axx]==false)return; //If lvl is off then we skip
-
-			int a = axx; //Lazy cc, can be heavily optimised
+		if (a >= 0 && a < 4) {
+			if(TileLvlActive[a]==false)return; //If lvl is off then we skip
 
 			GameObject NewTile;
 			TileDataScript TileData;
@@ -934,7 +926,7 @@ public class CameraScript : MonoBehaviour
 	void Start ()
 	{
 		if(MyCam){
-			float fov = ((float)Screen.height / (float)Screen.width)*100-1;
+			float fov = ((float)Screen.height / Screen.width)*100-1;
 			if(fov<55)fov=55;
 			if(fov>86)fov=86;
 			MyCam.fieldOfView = fov; 

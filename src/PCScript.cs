@@ -14,7 +14,7 @@ public class PCScript : MonoBehaviour {
 		// The effect is placed 3 units ahead of the obstacle at a fixed height and depth, with
 		// random spin and tint.
 		exh.transform.position = new Vector3(p.x+3, 4, -3);
-		exh.transform.localEulerAngles = new Vector3(0, 0, (float)Random.Range(0,360));
+		exh.transform.localEulerAngles = new Vector3(0, 0, Random.Range(0,360));
 		exh.GetComponent<SpriteRenderer>().color = new Color(Random.Range(0.4f,1), Random.Range(0.4f,1), Random.Range(0.4f,1));
 		exp.CrossFade("exp1c", 0);
 	}
